@@ -185,25 +185,25 @@ namespace Quabevel.USB
         {
             // The current exposure is saved first, because the probe below overwrites it and
             // restores it at the end.
-            float currentExposure = GetProperty(h, dll.LucamProperty.EXPOSURE);
+            float currentExposure = GetProperty(h, dll.LucamProperty.LUCAM_PROP_EXPOSURE);
 
             // This sets ms the exposure time of a single line.
-            SetProperty(h, dll.LucamProperty.EXPOSURE, 1);
+            SetProperty(h, dll.LucamProperty.LUCAM_PROP_EXPOSURE, 1);
             // But it only adds the exposure time of a single frame...
             float frame_ms = 1 / GetFrameRate(h) * 1000;
             // ...resulting in exposure + frame_ms being the max value of the exposure time
             float frameExposure = frame_ms + 50;
             // The range is read after exposure was set to 1. The driver's reported maximum may
             // depend on the current settings.
-            Range<float> r = GetPropertyRange(h, dll.LucamProperty.EXPOSURE);
+            Range<float> r = GetPropertyRange(h, dll.LucamProperty.LUCAM_PROP_EXPOSURE);
 
             // Now set the exposure time to a specific value
-            SetProperty(h, dll.LucamProperty.EXPOSURE, frameExposure);
+            SetProperty(h, dll.LucamProperty.LUCAM_PROP_EXPOSURE, frameExposure);
             // And test
-            float testExposure = GetProperty(h, dll.LucamProperty.EXPOSURE);
+            float testExposure = GetProperty(h, dll.LucamProperty.LUCAM_PROP_EXPOSURE);
             // The original exposure is restored before the verdict, so only the comparison below
             // can throw.
-            SetProperty(h, dll.LucamProperty.EXPOSURE, currentExposure);
+            SetProperty(h, dll.LucamProperty.LUCAM_PROP_EXPOSURE, currentExposure);
             // If frame time is added then framrate + 50 is not valid and so EXPOSURE_CENTRIC
             bool exposureCentric = r.Max - frame_ms > 50;
 
@@ -863,7 +863,7 @@ namespace Quabevel.USB
         {
             // Little-endian is read from the USE flag of the COLOR_FORMAT property, not from the
             // property's value.
-            return CheckPropertyFlagsOn(h, dll.LucamProperty.COLOR_FORMAT, dll.LucamPropertyFlag.USE);
+            return CheckPropertyFlagsOn(h, dll.LucamProperty.LUCAM_PROP_COLOR_FORMAT, dll.LucamPropertyFlag.USE);
         }
 
         /// <summary>
@@ -892,8 +892,8 @@ namespace Quabevel.USB
         public static Size GetMaxResolution(int h)
         {
             // Both properties are floats, and the cast to int truncates any fraction.
-            int x = (int)GetProperty(h, dll.LucamProperty.MAX_WIDTH),
-                y = (int)GetProperty(h, dll.LucamProperty.MAX_HEIGHT);
+            int x = (int)GetProperty(h, dll.LucamProperty.LUCAM_PROP_MAX_WIDTH),
+                y = (int)GetProperty(h, dll.LucamProperty.LUCAM_PROP_MAX_HEIGHT);
             return new Size(x, y);
         }
 
@@ -1027,7 +1027,7 @@ namespace Quabevel.USB
                 // On success, the exposure is read back so the caller gets the value the algorithm
                 // chose.
                 if (dll.LucamOneShotAutoExposure(h, target, 0, 0, s.Width, s.Height))
-                    return GetProperty(h, dll.LucamProperty.EXPOSURE);
+                    return GetProperty(h, dll.LucamProperty.LUCAM_PROP_EXPOSURE);
 
                 if (dll.LucamGetLastErrorForCamera(h) != dll.LucamError.PropertyUnsupported)
                     throw new LucamException(h, "OneShotAutoExposure()");

@@ -16,6 +16,7 @@ using Quabevel.USB;
 using LucamProperty = Quabevel.USB.dll.LucamProperty;
 using LucamPropertyFlag = Quabevel.USB.dll.LucamPropertyFlag;
 using LucamVersion = Quabevel.USB.dll.LucamVersion;
+using api = Quabevel.USB.CameraApi;
 
 namespace GetRanges
 {

@@ -216,8 +216,10 @@ static Camera *listed(int index)
 
 int LucamNumCameras(void)
 {
-    int n = 0;
-    if (numListed < 0) loadCameras();
+    int n = 0, busy = 0;
+    /* while no camera is open, cameras added to or removed from the file are picked up */
+    for (int i = 0; i < numListed; i++) busy |= cameras[i].open;
+    if (!busy) loadCameras();
     while (listed(n + 1)) n++;
     return n;
 }

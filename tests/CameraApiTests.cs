@@ -47,7 +47,8 @@ namespace Tests
             Assert.Equal("OutOfRange (4)", CameraApi.LastErrorString(h));
             Assert.Equal(E.PropertyUnsupported, Error(() => CameraApi.GetProperty(h, P.LUCAM_PROP_IRIS)));
             Assert.Equal(E.ReadOnly, Error(() => CameraApi.SetProperty(h, P.LUCAM_PROP_MAX_WIDTH, 1280)));
-            Assert.Equal(E.InvalidHandle, Error(() => CameraApi.GetFormat(999)));
+            var rate = Assert.Throws<LucamException>(() => CameraApi.SetFrameRate(999, 15));
+            Assert.Equal("GetFormat (SetFrameRate) (error: InvalidHandle (2))", rate.Message);
         }
 
         [Fact]

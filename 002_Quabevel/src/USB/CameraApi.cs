@@ -339,9 +339,9 @@ namespace Quabevel.USB
             // The current format is read only so it can be passed back unchanged. Only the rate
             // differs.
             if (!dll.LucamGetFormat(h, out f, out tmp))
-                throw new LucamException(h, "GetFormat (SetPixelFormat)");
+                throw new LucamException(h, "GetFormat (SetFrameRate)");
             if (!dll.LucamSetFormat(h, ref f, frameRate))
-                throw new LucamException(h, "SetFormat (SetPixelFormat)");
+                throw new LucamException(h, "SetFormat (SetFrameRate)");
         }
 
         /// <summary>

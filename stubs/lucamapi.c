@@ -201,10 +201,10 @@ static void version(const Camera *c, LucamVersion *v)
 {
     v->cameraId = c->id;
     v->serialNumber = c->serial;
-    v->firmware = 0x0102;
-    v->fpga = 0x0201;
-    v->api = 0x0500;
-    v->driver = c->iface == IF_GIGE ? 0x0300 : 0x0200;
+    v->firmware = 102;
+    v->fpga = 201;
+    v->api = 500;
+    v->driver = c->iface == IF_GIGE ? 300 : 200;
 }
 
 static Camera *listed(int index)

@@ -104,6 +104,7 @@ namespace Tests
             float[] rates = CameraApi.GetFrameRates(h);
             Assert.Equal(new[] { 1.875f, 3.75f, 7.5f, 15, 30 }, rates);
             Assert.Equal(15, CameraApi.FindClosestFrameRate(rates, 20));
+            Assert.Equal(30, CameraApi.FindClosestFrameRate(new[] { 10f, 30 }, 20));
             Assert.Equal(7.5f, CameraApi.SetClosestFrameRate(h, 8));
             Assert.Equal(7.5f, CameraApi.GetFrameRate(h));
             Assert.Equal(30, CameraApi.SetMaximumFramerate(h));

@@ -107,7 +107,6 @@ typedef struct {
     LucamFrameFormat format;
     float rate;
     int streaming, fastFrames;
-    LucamSnapshot fastFrameSettings;
     unsigned lastError;
     unsigned char permanent[PERMANENT_BUFFER_SIZE];
 } Camera;
@@ -145,12 +144,18 @@ static int fail(Camera *c, unsigned error)
     return 0;
 }
 
-/* The camera of an open handle; a handle is the camera's slot + 1 */
-static Camera *camera(int h)
+/* The camera of an open handle, or NULL; a handle is the camera's slot + 1 */
+static Camera *opened(int h)
 {
     if (numListed < 0) loadCameras();
-    if (h < 1 || h > numListed || !cameras[h - 1].open) { fail(NULL, InvalidHandle); return NULL; }
-    return &cameras[h - 1];
+    return h >= 1 && h <= numListed && cameras[h - 1].open ? &cameras[h - 1] : NULL;
+}
+
+static Camera *camera(int h)
+{
+    Camera *c = opened(h);
+    if (!c) fail(NULL, InvalidHandle);
+    return c;
 }
 
 static Property *property(Camera *c, int code)
@@ -284,9 +289,8 @@ unsigned LucamGetLastError(void) { return lastError; }
 
 unsigned LucamGetLastErrorForCamera(int h)
 {
-    if (numListed < 0) loadCameras();
-    if (h < 1 || h > numListed || !cameras[h - 1].open) return InvalidHandle;
-    return cameras[h - 1].lastError;
+    Camera *c = opened(h);
+    return c ? c->lastError : InvalidHandle;
 }
 
 int LucamGetTruePixelDepth(int h, int *depth)
@@ -394,7 +398,6 @@ int LucamEnableFastFrames(int h, LucamSnapshot *settings)
     if (!settings || !validFormat(c, &settings->format) || settings->exposure <= 0 || settings->gain <= 0)
         return fail(c, InvalidParameter);
     if (c->fastFrames) return fail(c, InvalidState);
-    c->fastFrameSettings = *settings;
     c->fastFrames = 1;
     return 1;
 }
@@ -473,23 +476,29 @@ int LucamAdjustWhiteBalanceFromSnapshot(int h, LucamSnapshot *s, const unsigned 
     return 1;
 }
 
-int LucamPermanentBufferRead(int h, unsigned char *data, int offset, int length)
+/* The part of an open camera's permanent buffer that a read or write covers, or NULL */
+static unsigned char *permanentPart(int h, const void *data, int offset, int length)
 {
     Camera *c = camera(h);
-    if (!c) return 0;
-    if (!data) return fail(c, InvalidParameter);
-    if (offset < 0 || length < 0 || offset + length > PERMANENT_BUFFER_SIZE) return fail(c, OutOfRange);
-    memcpy(data, c->permanent + offset, length);
+    if (!c) return NULL;
+    if (!data) { fail(c, InvalidParameter); return NULL; }
+    if (offset < 0 || length < 0 || offset + length > PERMANENT_BUFFER_SIZE) { fail(c, OutOfRange); return NULL; }
+    return c->permanent + offset;
+}
+
+int LucamPermanentBufferRead(int h, unsigned char *data, int offset, int length)
+{
+    unsigned char *part = permanentPart(h, data, offset, length);
+    if (!part) return 0;
+    memcpy(data, part, length);
     return 1;
 }
 
 int LucamPermanentBufferWrite(int h, const unsigned char *data, int offset, int length)
 {
-    Camera *c = camera(h);
-    if (!c) return 0;
-    if (!data) return fail(c, InvalidParameter);
-    if (offset < 0 || length < 0 || offset + length > PERMANENT_BUFFER_SIZE) return fail(c, OutOfRange);
-    memcpy(c->permanent + offset, data, length);
+    unsigned char *part = permanentPart(h, data, offset, length);
+    if (!part) return 0;
+    memcpy(part, data, length);
     return 1;
 }
 
@@ -515,7 +524,7 @@ int LucamEnableSynchronousSnapshots(int count, const int *handles, LucamSnapshot
     return (int)(s - syncs) + 1;
 }
 
-static Sync *sync(int syncHandle)
+static Sync *syncOf(int syncHandle)
 {
     if (syncHandle < 1 || syncHandle > MAX_SYNC || !syncs[syncHandle - 1].active) { fail(NULL, InvalidHandle); return NULL; }
     return &syncs[syncHandle - 1];
@@ -545,7 +554,7 @@ static void expose(const LucamSnapshot *s, unsigned char *out)
 
 int LucamTakeSynchronousSnapshots(int syncHandle, unsigned char **buffers)
 {
-    Sync *s = sync(syncHandle);
+    Sync *s = syncOf(syncHandle);
     if (!s) return 0;
     if (!buffers) return fail(NULL, InvalidParameter);
     for (int i = 0; i < s->count; i++) {
@@ -558,7 +567,7 @@ int LucamTakeSynchronousSnapshots(int syncHandle, unsigned char **buffers)
 
 int LucamDisableSynchronousSnapshots(int syncHandle)
 {
-    Sync *s = sync(syncHandle);
+    Sync *s = syncOf(syncHandle);
     if (!s) return 0;
     s->active = 0;
     return 1;

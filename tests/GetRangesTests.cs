@@ -114,18 +114,22 @@ namespace Tests
         }
 
         [Fact]
-        public void UpdateWritesTheBoxesAndReportsARefusedValue()
+        public void UpdateWritesTheBoxesAndReportsARefusedValueOrText()
         {
             using (var gui = new Gui())
             {
                 gui.Connect(0);
-                gui.Current(P.LUCAM_PROP_EXPOSURE).Text = "25";
+                gui.Current(P.LUCAM_PROP_EXPOSURE).Text = "ten";
                 gui.Current(P.LUCAM_PROP_BRIGHTNESS).Text = "9";
+                gui.Current(P.LUCAM_PROP_GAMMA).Text = "2";
                 gui.Answer(() => gui.Click("UpdateBtn"));
 
-                Assert.Equal(new[] { "Error #OutOfRange, Cannot write LUCAM_PROP_BRIGHTNESS to camera" }, gui.Dialogs);
-                Assert.Equal(25, CameraApi.GetProperty(gui.CameraHandle, P.LUCAM_PROP_EXPOSURE));
+                Assert.Equal(new[] { "\"ten\" is not a number, cannot write LUCAM_PROP_EXPOSURE to camera",
+                                     "Error #OutOfRange, Cannot write LUCAM_PROP_BRIGHTNESS to camera" }, gui.Dialogs);
+                Assert.Equal(10, CameraApi.GetProperty(gui.CameraHandle, P.LUCAM_PROP_EXPOSURE));
                 Assert.Equal(1, CameraApi.GetProperty(gui.CameraHandle, P.LUCAM_PROP_BRIGHTNESS));
+                Assert.Equal(2, CameraApi.GetProperty(gui.CameraHandle, P.LUCAM_PROP_GAMMA));
+                Assert.Equal(Cursors.Default, gui.Form.Cursor);
             }
         }
 

@@ -402,8 +402,12 @@ namespace GetRanges
                 // are skipped.
                 if (tempTb.Enabled)
                 {
-                    // Throws FormatException when the text is not a number in the current culture.
-                    valeur = Convert.ToSingle(tempTb.Text);
+                    // Text that is not a number in the current culture is reported and not written.
+                    if (!float.TryParse(tempTb.Text, out valeur))
+                    {
+                        MessageBox.Show("\"" + tempTb.Text + "\" is not a number, cannot write the " + propUP.ToString() + " property");
+                        return;
+                    }
                     // The flags passed on write are always 0 here.
                     if (!dll.LucamSetProperty(camera, propUP, valeur, flags))
                     {
@@ -698,9 +702,13 @@ namespace GetRanges
 
                     if (temp.Enabled)
                     {
-                        // The text must parse as a float in the current culture. Convert.ToSingle
-                        // throws on anything else, and nothing in this handler catches it.
-                        valeur = Convert.ToSingle(temp.Text);
+                        // The text must parse as a float in the current culture. A box that does
+                        // not is named in a message and skipped; the other boxes are still written.
+                        if (!float.TryParse(temp.Text, out valeur))
+                        {
+                            MessageBox.Show("\"" + temp.Text + "\" is not a number, cannot write " + (table_temp.Property).ToString() + " to camera");
+                            continue;
+                        }
                         if (!dll.LucamSetProperty(hcam, table_temp.Property, valeur, pfg))
                         {
                              MessageBox.Show("Error #" + api.LastError() + ", Cannot write " + (table_temp.Property).ToString() + " to camera");

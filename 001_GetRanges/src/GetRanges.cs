@@ -641,8 +641,10 @@ namespace GetRanges
                 return;
             }
             Form.ActiveForm.Cursor = Cursors.WaitCursor;
-            // Removes the pages from the last run, so repeated clicks do not add a second set of
-            // tabs.
+            // Removes and disposes the pages from the last run, so repeated clicks do not add a
+            // second set of tabs nor keep the old controls' handles.
+            for (int p = this.properties_TC.TabPages.Count - 1; p >= 0; p--)
+                this.properties_TC.TabPages[p].Dispose();
             this.properties_TC.TabPages.Clear();
             this.properties_TC.Width = this.InterfaceGB.Width;
             // Places the tabs 35 pixels under the connection group: 12 + 45 + 35 = 92.

@@ -238,7 +238,7 @@ namespace GetRanges
                         new CameraPropertiesRanges(LucamProperty.LUCAM_PROP_SNAPSHOT_GREEN1_GAIN,"Snapshot Green1 Gain"),
                         new CameraPropertiesRanges(LucamProperty.LUCAM_PROP_SNAPSHOT_GREEN2_GAIN,"Snapshot Green2 Gain"),
                         new CameraPropertiesRanges(LucamProperty.LUCAM_PROP_SNAPSHOT_BLUE_GAIN,"Snapshot Blue Gain"),
-                        new CameraPropertiesRanges(LucamProperty.LUCAM_PROP_SNAPSHOT_DELAY,"Snapshot Count"),
+                        new CameraPropertiesRanges(LucamProperty.LUCAM_PROP_SNAPSHOT_DELAY,"Snapshot Delay"),
                         new CameraPropertiesRanges(LucamProperty.LUCAM_PROP_TRIGGER,"Trigger"),
                         new CameraPropertiesRanges(LucamProperty.LUCAM_PROP_STROBE_HI_DUR,"Strobe Duration"),
                         new CameraPropertiesRanges(LucamProperty.LUCAM_PROP_SHUTTER_TYPE,"Snapshot Clock Speed"),

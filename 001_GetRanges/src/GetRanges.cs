@@ -773,7 +773,7 @@ namespace GetRanges
             }
             SaveFileDialog saveCSV = new SaveFileDialog();
             saveCSV.FileName = "ReportLog.csv";
-            saveCSV.InitialDirectory = "My Documents";
+            saveCSV.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
             saveCSV.SupportMultiDottedExtensions = true;
             saveCSV.Filter = "All Files (*.*)|*.*|" + "CSV Files (*.csv)|*.csv";
             saveCSV.AddExtension = true;

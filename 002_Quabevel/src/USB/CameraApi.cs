@@ -359,7 +359,7 @@ namespace Quabevel.USB
             float actualFrameRate = GetFrameRate(h);
 
             // Check to see if the framerate is within 5% of the programmed value
-            if (!Range.IsWithinPercentageOf(actualFrameRate, frameRate, (double)5))
+            if (!Range.IsWithinPercentageOf(actualFrameRate, frameRate, 5))
                 {throw new Exception("Programmed Framerate is not within 5% of target value " + frameRate + ", actual=" + actualFrameRate);}
         }
 
@@ -481,15 +481,13 @@ namespace Quabevel.USB
             // one wins because the test below is a strict less-than. An empty array throws
             // IndexOutOfRangeException here.
             float distance = frameRates[frameRates.Length - 1];
-            float diff;
 
             foreach (float r in frameRates)
             {
-                diff = (float)r;
                 // For example, with rates {7.5, 15, 30} and a target of 20, the distances are
                 // 12.5, 5 and 10, so 15 is chosen.
-                if (Math.Abs(diff - target) < Math.Abs(distance - target))
-                    distance = diff;
+                if (Math.Abs(r - target) < Math.Abs(distance - target))
+                    distance = r;
             }
             return distance;
         }
@@ -528,7 +526,7 @@ namespace Quabevel.USB
                 int p = 1;
                 // A 1% tolerance is used here, tighter than the 5% used by SetCheckFrameRate,
                 // because the target is one of the camera's own presets.
-                if (!Range.IsWithinPercentageOf(actual, toSet, (double)p))
+                if (!Range.IsWithinPercentageOf(actual, toSet, p))
                     throw new Exception("Framerate is not within " + p + "% of target value " + toSet + ", actual=" + actual);
             }
             // Returns the preset that was requested, not the read-back value.

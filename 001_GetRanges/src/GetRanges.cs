@@ -65,7 +65,7 @@ namespace GetRanges
                     // selected the index is -1, so camera 0 is requested. Any exception from the
                     // open, whatever its cause, lands in the catch below and is shown as "No
                     // Camera Selected".
-                    hcam = (int)api.CameraOpen(this.CameraSelectionCB.SelectedIndex + 1);
+                    hcam = api.CameraOpen(this.CameraSelectionCB.SelectedIndex + 1);
                     this.ConnectionBtn.Text = "&Disconnect";
                     this.GetRangesBtn.Enabled = true;
                     this.AboutBtn.Enabled = true;
@@ -323,7 +323,6 @@ namespace GetRanges
         /// <returns>true if the property value could be written to the camera.</returns>
         private bool GetProperty(int camera, LucamProperty propUP, out float value, out float valueMin, out float valueMax, out float valueDefault, out string temp)
         {
-            string buffer="";
             bool prop_status = false;
             float pf = 0, p1 = 0, p2 = 0, p3 = 0;
             LucamPropertyFlag pfg = 0;
@@ -376,8 +375,7 @@ namespace GetRanges
 
             // The text line is built even when the read failed, and all four numbers are then 0.
             // The format is the code and value, then tab-separated Min, Max and Default.
-            buffer = propUP.ToString() + ": " + pf.ToString() + "\tMin: " + p1.ToString() + "\tMax: " + p2.ToString() + "\tDefault: " + p3.ToString();
-            temp = buffer;
+            temp = propUP.ToString() + ": " + pf.ToString() + "\tMin: " + p1.ToString() + "\tMax: " + p2.ToString() + "\tDefault: " + p3.ToString();
             return prop_status;
         }
 
@@ -533,7 +531,7 @@ namespace GetRanges
                 // button1_Click looks up the Current box by the "_Value_LBL" suffix built below,
                 // so that suffix must stay in step with the name used there, even though these
                 // controls are text boxes.
-                temp.Name = (table[i].Property).ToString() + "_Name_LBL";
+                temp.Name = table[i].Property.ToString() + "_Name_LBL";
                 // Row i sits at y = i * 25 + 30, one row below the titles at y 5. Row 0 is at 30
                 // and row 13 at 355.
                 temp.Location = new Point(pName.X, i * _H + (pName.Y + _H));
@@ -542,12 +540,12 @@ namespace GetRanges
                 // Each row adds one CSV line to the report: property code, current, min, default
                 // and max, ending with the newline after the Max column. Rows follow table order,
                 // tab by tab.
-                reportBuffer += (table[i].Property).ToString() + ",";
+                reportBuffer += table[i].Property.ToString() + ",";
 
                 TextBox tff = new TextBox();
                 tff.Width = valueWidth;
                 tff.Text = table[i].Value.ToString();
-                tff.Name = (table[i].Property).ToString() + "_Value_LBL";
+                tff.Name = table[i].Property.ToString() + "_Value_LBL";
                 tff.Location = new Point(pCurrent.X, i * _H + (pCurrent.Y + _H));
                 page.Controls.Add(tff);
                 // A failed read shows "----" and disables the box, so button1_Click will not write
@@ -574,7 +572,7 @@ namespace GetRanges
                 tff = new TextBox();
                 tff.Width = valueWidth;
                 tff.Text = table[i].MinMax.Min.ToString();
-                tff.Name = (table[i].Property).ToString() + "_Min_LBL";
+                tff.Name = table[i].Property.ToString() + "_Min_LBL";
                 tff.Location = new Point(valeurMin.X, i * _H + (valeurMin.Y + _H));
                 page.Controls.Add(tff);
                 tff.TabStop = false;
@@ -592,7 +590,7 @@ namespace GetRanges
                 tff = new TextBox();
                 tff.Width = valueWidth ;
                 tff.Text = table[i].DefaultValue.ToString();
-                tff.Name = (table[i].Property).ToString() + "_Default_LBL";
+                tff.Name = table[i].Property.ToString() + "_Default_LBL";
                 tff.Location = new Point(valeurDefault.X, i * _H + (valeurDefault.Y + _H));
                 page.Controls.Add(tff);
                 tff.TabStop = false;
@@ -606,7 +604,7 @@ namespace GetRanges
                 tff = new TextBox();
                 tff.Width = valueWidth ;
                 tff.Text = table[i].MinMax.Max.ToString();
-                tff.Name = (table[i].Property).ToString() + "_Max_LBL";
+                tff.Name = table[i].Property.ToString() + "_Max_LBL";
                 tff.Location = new Point(valeurMax.X, i * _H + (valeurMax.Y + _H));
                 page.Controls.Add(tff);
                 tff.TabStop = false; 
@@ -693,7 +691,7 @@ namespace GetRanges
             {
                 foreach (CameraPropertiesRanges table_temp in tab_temp.Arrays)
                 {
-                    ObjName = ((table_temp.Property)).ToString() + "_Value_LBL";
+                    ObjName = table_temp.Property.ToString() + "_Value_LBL";
                     // Find searches every nested control on the form, including all tab pages, and
                     // the first match is used, so each property code must give one unique box
                     // name. A match is expected because UpdateBtn is enabled only after
@@ -708,12 +706,12 @@ namespace GetRanges
                         // not is named in a message and skipped; the other boxes are still written.
                         if (!float.TryParse(temp.Text, out valeur))
                         {
-                            MessageBox.Show("\"" + temp.Text + "\" is not a number, cannot write " + (table_temp.Property).ToString() + " to camera");
+                            MessageBox.Show("\"" + temp.Text + "\" is not a number, cannot write " + table_temp.Property.ToString() + " to camera");
                             continue;
                         }
                         if (!dll.LucamSetProperty(hcam, table_temp.Property, valeur, pfg))
                         {
-                             MessageBox.Show("Error #" + api.LastError() + ", Cannot write " + (table_temp.Property).ToString() + " to camera");
+                             MessageBox.Show("Error #" + api.LastError() + ", Cannot write " + table_temp.Property.ToString() + " to camera");
                         }
                         else
                         {
@@ -805,9 +803,7 @@ namespace GetRanges
             if (numCam > 0)
             {
                 string CName;
-                LucamVersion[] dumArray = new LucamVersion[numCam];
-
-                dumArray = api.GetCameras();
+                LucamVersion[] dumArray = api.GetCameras();
 
                 this.CameraSelectionCB.Items.Clear();
                 

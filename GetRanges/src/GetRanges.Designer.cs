@@ -152,7 +152,7 @@ namespace GetRanges
             this.UpdateBtn.TabIndex = 2;
             this.UpdateBtn.Text = "U&pdate";
             this.UpdateBtn.UseVisualStyleBackColor = true;
-            this.UpdateBtn.Click += new System.EventHandler(this.button1_Click);
+            this.UpdateBtn.Click += new System.EventHandler(this.UpdateBtn_Click);
             // 
             // ReportSaveBtn
             // 

@@ -97,7 +97,7 @@ namespace GetRanges
                 try
                 {
                     api.CameraClose(hcam);
-                    // Zero marks "not connected". GetRangesBtn_Click, button1_Click,
+                    // Zero marks "not connected". GetRangesBtn_Click, UpdateBtn_Click,
                     // AboutBtn_Click and ReportSaveBtn_Click all test for it before touching the
                     // camera.
                     hcam = 0;
@@ -528,7 +528,7 @@ namespace GetRanges
                 temp.Width = nameWidth;
                 temp.Text = table[i].Name;
                 // Control names come from the property code alone, with a suffix per column.
-                // button1_Click looks up the Current box by the "_Value_LBL" suffix built below,
+                // UpdateBtn_Click looks up the Current box by the "_Value_LBL" suffix built below,
                 // so that suffix must stay in step with the name used there, even though these
                 // controls are text boxes.
                 temp.Name = table[i].Property.ToString() + "_Name_LBL";
@@ -548,7 +548,7 @@ namespace GetRanges
                 tff.Name = table[i].Property.ToString() + "_Value_LBL";
                 tff.Location = new Point(pCurrent.X, i * _H + (pCurrent.Y + _H));
                 page.Controls.Add(tff);
-                // A failed read shows "----" and disables the box, so button1_Click will not write
+                // A failed read shows "----" and disables the box, so UpdateBtn_Click will not write
                 // it. The same "----" text goes into the report.
                 if (!prop_get_b)
                 {
@@ -559,7 +559,7 @@ namespace GetRanges
                 try
                 {
                     // Writes back the value just read. A property that throws on this write gets a
-                    // disabled Current box, and button1_Click skips disabled boxes. This write is
+                    // disabled Current box, and UpdateBtn_Click skips disabled boxes. This write is
                     // what separates editable rows from read-only ones on the page.
                     api.SetProperty(hcam, table[i].Property, table[i].Value);
                 }
@@ -662,7 +662,7 @@ namespace GetRanges
         }
 
         // **********************************************************
-        // void button1_Click(object sender, EventArgs e)
+        // void UpdateBtn_Click(object sender, EventArgs e)
         // **********************************************************
         // DESCR: Write the values defined in the different fields
         // 		to the camera properties.
@@ -672,7 +672,7 @@ namespace GetRanges
 		//		e : generic event
 		//		
         // ***************************************************************
-        private void button1_Click(object sender, EventArgs e)
+        private void UpdateBtn_Click(object sender, EventArgs e)
         {
             float valeur = 0;
             string ObjName = "";
